@@ -1,0 +1,205 @@
+using System;
+using System.Windows.Forms;
+
+namespace Vector.MOST.FCatExplorer
+{
+    // Token: 0x02000022 RID: 34
+    internal partial class ArrayIndexDialog : Form
+    {
+        // Token: 0x0600019F RID: 415 RVA: 0x00012578 File Offset: 0x00010778
+        public ArrayIndexDialog(IMostDropObject item)
+        {
+            // A null item or an item of another type leaves mItem null, and both ArrayName and
+            // ArrayIndex then return an empty string.
+            mItem = (item as MostDropObjectFCatElem);
+            InitializeComponent();
+            // This must follow InitializeComponent, which creates the controls and wires
+            // TextChanged. A change to Text here updates the OK button's enabled state.
+            mLabelArrayName.Text = ArrayName;
+            mTextBoxIndex.Text = ArrayIndex;
+        }
+
+        // Token: 0x17000040 RID: 64
+        // (get) Token: 0x060001A5 RID: 421 RVA: 0x000125D8 File Offset: 0x000107D8
+        private string ArrayName
+        {
+            get
+            {
+                if (mItem == null || string.IsNullOrEmpty(mItem.Param))
+                {
+                    return string.Empty;
+                }
+                // Only the first '[' and the first ']' count, and '[' must come first. For
+                // "Volume[3]" the label reads "Volume [ ]:". For "a]b[c]" the ']' comes before the
+                // '[', so the result is empty.
+                int num = mItem.Param.IndexOf('[');
+                int num2 = mItem.Param.IndexOf(']');
+                if (num < 0 || num2 < 0 || num >= num2)
+                {
+                    return string.Empty;
+                }
+                return mItem.Param.Substring(0, num) + " [ ]:";
+            }
+        }
+
+        // Token: 0x17000041 RID: 65
+        // (get) Token: 0x060001A6 RID: 422 RVA: 0x00012688 File Offset: 0x00010888
+        private string ArrayIndex
+        {
+            get
+            {
+                if (mItem == null || string.IsNullOrEmpty(mItem.Param))
+                {
+                    return string.Empty;
+                }
+                int num = mItem.Param.IndexOf('[');
+                int num2 = mItem.Param.IndexOf(']');
+                if (num < 0 || num2 < 0 || num >= num2)
+                {
+                    return string.Empty;
+                }
+                // For "Volume[3]" the brackets are at 6 and 8, so Substring(7, 1) gives "3".
+                return mItem.Param.Substring(num + 1, num2 - num - 1);
+            }
+        }
+
+        // Token: 0x060001A7 RID: 423 RVA: 0x0001273C File Offset: 0x0001093C
+        private bool CheckArrayIndex()
+        {
+            uint num;
+            // Only the success flag is used. The parsed value is discarded here and parsed again
+            // by SetArrayIndex.
+            bool flag = Utils.TryParseArrayIndex(mTextBoxIndex.Text, out num);
+            return flag;
+        }
+
+        // Token: 0x060001A8 RID: 424 RVA: 0x00012778 File Offset: 0x00010978
+        private void SetArrayIndex()
+        {
+            // Text that fails the check leaves the item unchanged.
+            if (!CheckArrayIndex())
+            {
+                return;
+            }
+            // Any text that TryParseArrayIndex accepts must also parse with uint.Parse, or this
+            // throws.
+            uint arrayIndex = uint.Parse(mTextBoxIndex.Text);
+            SetArrayIndex(mItem, arrayIndex);
+        }
+
+        // Token: 0x060001A9 RID: 425 RVA: 0x000127D0 File Offset: 0x000109D0
+        private void TextBoxIndex_TextChanged(object sender, EventArgs e)
+        {
+            // OK is enabled only while the text parses as an array index.
+            mButtonOK.Enabled = CheckArrayIndex();
+        }
+
+        // Token: 0x060001AA RID: 426 RVA: 0x000127F8 File Offset: 0x000109F8
+        private void ButtonOK_Click(object sender, EventArgs e)
+        {
+            // mButtonOK has no DialogResult of its own, so the result is set here after the item
+            // has been updated.
+            SetArrayIndex();
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+
+        // Token: 0x060001AB RID: 427 RVA: 0x00012810 File Offset: 0x00010A10
+        public static void SetArrayIndex(MostDropObjectFCatElem item, uint arrayIndex)
+        {
+            // An index of 0, a null item or an empty Param leaves the item untouched.
+            if (arrayIndex == 0U || item == null || string.IsNullOrEmpty(item.Param))
+            {
+                return;
+            }
+            int num = item.Param.IndexOf('[');
+            int num2 = item.Param.IndexOf(']');
+            if (num < 0 || num2 < 0 || num >= num2)
+            {
+                return;
+            }
+            // Only the first bracket pair is replaced. "Volume[3]" with 12 gives "Volume[" + "12"
+            // + "]". "a[1].b[2]" with 5 gives "a[5].b[2]".
+            string text = item.Param.Substring(0, num + 1);
+            string text2 = item.Param.Substring(num2);
+            string text3 = text + arrayIndex + text2;
+            // Param, Name and the signal name of the selection item are set to the same string so
+            // they stay in step.
+            item.Param = text3;
+            item.Name = text3;
+            item.SymbolSelectionItem.SignalName = text3;
+        }
+
+        // Token: 0x060001AC RID: 428 RVA: 0x000128CC File Offset: 0x00010ACC
+        public static string GetNameWithoutArrayIndex(string name)
+        {
+            if (string.IsNullOrEmpty(name))
+            {
+                return name;
+            }
+            // Each bracket's contents are emptied. "a[1].b[2]" splits into "a", "1].b" and "2]",
+            // and rejoins as "a[].b[]".
+            string[] array = name.Split(new char[]
+            {
+                    '['
+            });
+            for (int i = 1; i < array.Length; i++)
+            {
+                int num = array[i].IndexOf(']');
+                if (num < 0)
+                {
+                    // If any '[' has no ']' before the next '[' or the end, the name is returned
+                    // unchanged.
+                    return name;
+                }
+                array[i] = array[i].Substring(num);
+            }
+            return string.Join("[", array);
+        }
+
+        // Token: 0x060001AD RID: 429 RVA: 0x00012954 File Offset: 0x00010B54
+        public static uint GetArrayIndexFromName(string name)
+        {
+            // The result falls back to 1 for an empty name, for an unclosed '[', and when no
+            // bracket holds a valid index.
+            if (string.IsNullOrEmpty(name))
+            {
+                return 1U;
+            }
+            string[] array = name.Split(new char[]
+            {
+                    '['
+            });
+            for (int i = 1; i < array.Length; i++)
+            {
+                int num = array[i].IndexOf(']');
+                if (num < 0)
+                {
+                    return 1U;
+                }
+                // The first bracket that parses wins. For "a[x].b[4]" the result is 4, provided
+                // "x" fails to parse.
+                string text = array[i].Substring(0, num);
+                uint result = 1U;
+                if (Utils.TryParseArrayIndex(text, out result))
+                {
+                    return result;
+                }
+            }
+            return 1U;
+        }
+
+        // Token: 0x060001AE RID: 430 RVA: 0x000129E0 File Offset: 0x00010BE0
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        // Token: 0x04000185 RID: 389
+        private MostDropObjectFCatElem mItem;
+    }
+}
