@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Vector.CANalyzer;
 using Vector.Common.Forms;
-using Vector.MOST.FCatExplorer.Nodes;
 using Vector.MOST.FCatExplorer.Properties;
 
 namespace Vector.MOST.FCatExplorer

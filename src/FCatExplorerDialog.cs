@@ -369,7 +369,7 @@ namespace Vector.MOST.FCatExplorer
             }
             else if (fcatNode != null)
             {
-                CatElementType elementType = fcatNode.NodeType;
+                CatElementType elementType = (CatElementType)fcatNode.NodeType;
                 if (elementType == CatElementType.et_Nothing ||
                     elementType == CatElementType.et_Catalog ||
                     elementType == CatElementType.et_Era ||

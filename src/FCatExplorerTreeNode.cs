@@ -9,6 +9,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Resources;
 using Vector.CANalyzer;
+using Vector.CANalyzer.BasicTypes;
 using Vector.CANalyzer.DataExchange;
 using Vector.MOST.FCatExplorer.Properties;
 
@@ -217,7 +218,7 @@ namespace Vector.MOST.FCatExplorer
         /// </summary>
         internal void BuildToolTipText()
         {
-            ToolTipText = WordWrap(Description, NodeFont);
+            ToolTipText = WordWrap(Description, NodeFont ?? Control.DefaultFont);
         }
         #endregion
 
@@ -1077,8 +1078,6 @@ namespace Vector.MOST.FCatExplorer
             get { return this.NodeName + ".ff"; }
         }
     }
-
-    internal delegate void SortOrderChangedHandler();
 
     internal class FCat : FCatNode
     {

@@ -21,7 +21,7 @@ namespace Vector.MOST.FCatExplorer
         int mUpdateCnt = 0;
         TreeNode mFixSelection = null;
 
-        EnumSessionClient mSessionClient = EnumSessionClient.Invalid;
+        EnumSessionClient mSessionClient = EnumSessionClient.UnknownClient;
         FCatExplorerSessionState SessionState { get { return FCatExplorerSessionManager.Instance.GetState(mSessionClient); } }
 
         public IContextMenuProvider GlobalCtxMenuProvider { get; set; }

@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using Vector.CANalyzer;
 using Vector.CANalyzer.BasicTypes;
 using Vector.CANalyzer.DataExchange;
-using Vector.CommonBase;
-using Vector.Infrastructure.Observable;
 
 #endregion
 
