@@ -615,6 +615,19 @@ namespace Vector.MOST.FCatExplorer
             }
         }
 
+        /// <summary>
+        /// Mono raises no HelpRequested for F1, so the key itself asks for help here.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData == Keys.F1)
+            {
+                OnHelpRequested(new HelpEventArgs(MousePosition));
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
         #endregion
 
         internal string GetSelectedFCatPath()

@@ -796,7 +796,7 @@ namespace Vector.MOST.FCatExplorer
                     mSymbolSelectionItem.NodeName = "";
                     mSymbolSelectionItem.NetworkName = "";
                     mSymbolSelectionItem.BusType = BusType.MOST;
-                    if (NodeType != FCatNodeType.FBlock)
+                    if (NodeType != FCatNodeType.FCat)
                     {
                         mSymbolSelectionItem.ItemType = SymbolItemType.Message;
                         mSymbolSelectionItem.MessageName = this.MessageName;

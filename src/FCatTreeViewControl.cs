@@ -246,7 +246,7 @@ namespace Vector.MOST.FCatExplorer
                     fontColor = SystemColors.GrayText;
                 }
 
-                TextRenderer.DrawText(e.Graphics, node.DisplayText, font, textBounds, fontColor, TextFormatFlags.NoPrefix);
+                TextRenderer.DrawText(e.Graphics, node.DisplayText, font, textBounds, fontColor, TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine);
             }
         }
 
@@ -1188,7 +1188,7 @@ namespace Vector.MOST.FCatExplorer
             FCatNode autoNode = node as FCatNode;
             if (autoNode != null)
             {
-                result.Width = TextRenderer.MeasureText(autoNode.DisplayText, mTreeView.Font, node.Bounds.Size, TextFormatFlags.NoPrefix).Width;
+                result.Width = TextRenderer.MeasureText(autoNode.DisplayText, mTreeView.Font, node.Bounds.Size, TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine).Width;
             }
 
             return result;

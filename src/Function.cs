@@ -124,8 +124,8 @@ namespace Vector.MOST.FCatExplorer
                 NodeImpl.GetAttrInt(FCatAttr.FCat_Function_SenderClass, ref functionClass);
 
                 // Resource keys are built from the attribute values: type 3 looks up
-                // "functionType_3", class 10 looks up "functionClass_A" (hex).
-                string str = String.Format("{0}: {1}\r\n{2}: {3}\r\n\r\n", FCatNode.ResourceManager.GetString("functionType"), FCatNode.ResourceManager.GetString(String.Format("functionType_{0}", functionType)), FCatNode.ResourceManager.GetString("functionClass"), FCatNode.ResourceManager.GetString(String.Format("functionClass_{0:X}", functionClass)));
+                // "functionType_3", class 1 looks up "functionClass_01" (two hex digits).
+                string str = String.Format("{0}: {1}\r\n{2}: {3}\r\n\r\n", FCatNode.ResourceManager.GetString("functionType"), FCatNode.ResourceManager.GetString(String.Format("functionType_{0}", functionType)), FCatNode.ResourceManager.GetString("functionClass"), FCatNode.ResourceManager.GetString(String.Format("functionClass_{0:X2}", functionClass)));
                 // Tabs are stripped and trailing line breaks trimmed so an empty description
                 // leaves no blank lines.
                 return (str + NodeDescription.Replace("\t", "")).TrimEnd(new char[] { '\r', '\n' });
