@@ -65,6 +65,39 @@ namespace Vector.MOST.FCatExplorer.Tests
       return fcatNode != null ? fcatNode.DisplayText : node.Text;
     }
 
+    /// <summary>Acts on the first visible form of a type once a (modal) message loop shows it.</summary>
+    public static void WhenShown<T>(Action<T> act) where T : Form
+    {
+      var timer = new Timer { Interval = 50 };
+      timer.Tick += (s, e) =>
+      {
+        T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+        if (form != null)
+        {
+          timer.Dispose();
+          act(form);
+        }
+      };
+      timer.Start();
+    }
+
+    /// <summary>A docked explorer window with the test catalogue, shown in a form.</summary>
+    public static FCatExplorerControl ShownControl(FCatExplorerProvider provider)
+    {
+      provider.AddFCat(Catalogue);
+      var control = (FCatExplorerControl)provider.Control;
+      var form = new Form();
+      control.Dock = DockStyle.Fill;
+      form.Controls.Add(control);
+      form.Show();
+      return control;
+    }
+
+    public static TreeNode LevelNode(FCatExplorerControl control)
+    {
+      return Node(Tree(control), "AudioCatalogue", "22: Amplifier", "400: Volume", "C: Status", "Level");
+    }
+
     /// <summary>Runs the message loop until the condition holds.</summary>
     public static void WaitFor(Func<bool> condition)
     {
