@@ -30,7 +30,6 @@ namespace Vector.CANalyzer
   /// <summary>Kinds of symbol the host exchanges; values shared by two names are one kind.</summary>
   public enum SymbolItemType
   {
-    Unknown = 0,
     Message = 1,
     Signal = 2,
     SysSignal = Signal,
@@ -73,7 +72,6 @@ namespace Vector.CANalyzer.BasicTypes
   /// <summary>Bus systems of the host.</summary>
   public enum BusType
   {
-    Unknown = 0,
     MOST = 4,
     BusMost = MOST,
   }
