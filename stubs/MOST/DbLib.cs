@@ -164,14 +164,7 @@ namespace Vector.MOST.DbLib
 
     public IEnumerator EnumList
     {
-      get
-      {
-        if (mEnumItems == null)
-        {
-          mEnumItems = Children(true);
-        }
-        return ((IEnumerable)mEnumItems).GetEnumerator();
-      }
+      get { return ((IEnumerable)(mEnumItems ?? (mEnumItems = Children(true)))).GetEnumerator(); }
     }
 
     public bool IsMethod { get { return Flag("IsMethod"); } }
