@@ -75,6 +75,7 @@ namespace Vector.MOST.FCatExplorer
             }
 
             Text = DisplayText;
+            Name = Text;
             ImageIndex = Image;
             SelectedImageIndex = Image;
             SortSubNodesByName = false;

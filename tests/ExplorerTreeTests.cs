@@ -91,8 +91,10 @@ namespace Vector.MOST.FCatExplorer.Tests
       Click(Menu(control, fblock), "Show IDs");
       Assert.Equal("Volume", Support.DisplayText(volume));
 
+      tree.SelectedNode = Support.Node(tree, "AudioCatalogue", "Amplifier", "Volume", "Status", "Level");
       Support.Field<ComboBox>(control, "mParameterModeComboBox").SelectedIndex = 1;
       Assert.Equal(new[] { "Status" }, Texts(volume));
+      Assert.Same(volume.Nodes[0].Nodes[0], tree.SelectedNode);
 
       Click(Menu(control, fblock), "Show Instances");
       Assert.Equal(new[] { "Instance: 01", "Instance: 02" }, Texts(fblock));
