@@ -47,8 +47,9 @@ namespace FCatExplorerHost
         Console.WriteLine("OnApply: {0} item(s), finished: {1}", e.Items.Count, e.Finished);
         foreach (IMostDropObject item in e.Items)
         {
-          Console.WriteLine("  {0} {1} '{2}' fcat '{3}' fblock '{4}' function '{5}' optype '{6}' param '{7}' instance '{8}' channel '{9}'",
-            item.ObjectType, item.FCatElemType, item.Name, item.FCat, item.FBlock, item.Function, item.OpType, item.Param, item.Instance, item.Channel);
+          Console.WriteLine("  {0} {1} '{2}' fcat '{3}' fblock '{4}' function '{5}' optype '{6}' param '{7}' instance '{8}' channel '{9}' symbol '{10}' '{11}' '{12}'",
+            item.ObjectType, item.FCatElemType, item.Name, item.FCat, item.FBlock, item.Function, item.OpType, item.Param, item.Instance, item.Channel,
+            item.SymbolSelectionItem.DatabaseName, item.SymbolSelectionItem.MessageName, item.SymbolSelectionItem.SignalName);
         }
       };
       provider.ReportDialogSettings += (s, e) => Console.WriteLine("ReportDialogSettings: {0}, {1}", e.DisplayMode, e.DialogOptions);
