@@ -56,16 +56,14 @@ namespace Vector.MOST.FCatExplorer
                     Match lMatch = lRex.Match(mDropObject.Param);
                     if (true == lMatch.Success)
                     {
-                        // The match guarantees at least one digit, so this only guards the
-                        // conversion.
+                        // The control's range is 1 to 1000, and a value outside it throws, so
+                        // an index outside that range leaves the control disabled.
                         var lIndex = lMatch.Result("${index}");
-                        if (lIndex.Length > 0)
+                        int lIntIndex;
+                        if (int.TryParse(lIndex, out lIntIndex) && lIntIndex >= mIndexNumericUpDown.Minimum && lIntIndex <= mIndexNumericUpDown.Maximum)
                         {
-                            int lIntIndex = Convert.ToInt32(lIndex);
-                            
                             //Enable the numeric up/down control to set the index of the Func or Prop
                             mIndexNumericUpDown.Enabled = true;
-                            // The control's range is 1 to 1000, and a value outside it throws.
                             // Setting Value also raises ValueChanged, which rewrites the Param
                             // text with this same index.
                             mIndexNumericUpDown.Value = lIntIndex;
@@ -109,8 +107,9 @@ namespace Vector.MOST.FCatExplorer
             }
 
             // For functions and properties, index 0 is the "MOST All" item and maps to "*". Index
-            // n maps to channel n.
-            mDropObject.Channel = (0 == lSelectedIndex) ? "*" : lSelectedIndex.ToString();
+            // n maps to channel n. With nothing selected the channel is kept.
+            if (mChannelComboBox.SelectedIndex >= 0)
+                mDropObject.Channel = (0 == lSelectedIndex) ? "*" : lSelectedIndex.ToString();
             mDropObject.Param = mParamAddrTextBox.Text;
 
             DialogResult = DialogResult.OK;

@@ -225,7 +225,10 @@ namespace Vector.MOST.FCatExplorer
             // When neither message nor signal display is requested, the tree holds only the system
             // and statistics roots added above, and the FCat list is not read.
             if (!mDisplayMode.HasFlag(DisplayMode.Messages) && !mDisplayMode.HasFlag(DisplayMode.Signals))
+            {
+                mFCatTreeViewControl.EndTreeViewUpdate();
                 return;
+            }
 
             foreach (var node in mFCatManager.FCatList)
             {
@@ -238,7 +241,6 @@ namespace Vector.MOST.FCatExplorer
                         mParameterModeComboBox.Enabled = true;
 
                     AddTreeRoot(rootNode);
-                    rootNode.InsertionIndex = ++mCurrentInsertionIndex;
                 }
             }
 

@@ -231,7 +231,8 @@ namespace Vector.MOST.FCatExplorer
                         bool validChannel = Utils.TryParseChannel(dropObject.Channel, out channel);
                         // The entry at channel minus one is selected, which relies on "MOST 1"
                         // sitting at index 0. For example, channel 2 selects "MOST 2" at index 1.
-                        mComboBoxMessageChannels.SelectedIndex = (validChannel) ? (channel - 1) : indexOfChannelAll;
+                        // A channel beyond the configured ones selects "MOST all".
+                        mComboBoxMessageChannels.SelectedIndex = (validChannel && channel <= indexOfChannelAll) ? (channel - 1) : indexOfChannelAll;
                     }
                 }
                 else
@@ -547,6 +548,7 @@ namespace Vector.MOST.FCatExplorer
             {
                 mTextBoxSelectionName.Text = GetNameForDisplay(null, LastSelection);
             }
+            dialog.Dispose();
         }
 
         #endregion FCatExplorer Control

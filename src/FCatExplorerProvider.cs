@@ -187,6 +187,7 @@ namespace Vector.MOST.FCatExplorer
 			Dialog.OnApply += Dialog_OnApply;
 			DialogResult Result = Dialog.ShowDialog();
 			Dialog.OnApply -= Dialog_OnApply;
+			Dialog.Dispose();
 			return Result;
 		}
 

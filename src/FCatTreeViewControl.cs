@@ -574,7 +574,7 @@ namespace Vector.MOST.FCatExplorer
                 if (node.PrevNode != null)
                 {
                     node = node.PrevNode;
-                    CreateSubNodes(node);
+                    CreateSubNodes(node, true);
                     while ((node.Nodes != null) && (node.Nodes.Count > 0))
                     {
                         node = node.Nodes[node.Nodes.Count - 1];
@@ -639,7 +639,7 @@ namespace Vector.MOST.FCatExplorer
         private void FindNextNode(IFilter filter)
         {
             // Only one search runs at a time; a second F3 while the worker is busy is ignored.
-            if (mSearchActive == true || filter == null)
+            if (mSearchActive == true || backgroundWorkerSearch.IsBusy || filter == null)
             {
                 return;
             }
@@ -672,7 +672,7 @@ namespace Vector.MOST.FCatExplorer
 
         private void FindPrevNode(IFilter filter)
         {
-            if (mSearchActive == true || filter == null)
+            if (mSearchActive == true || backgroundWorkerSearch.IsBusy || filter == null)
             {
                 return;
             }

@@ -90,6 +90,7 @@ namespace Vector.MOST.FCatExplorer
             Init();
             ObjectType = type;
             ObjectID = id;
+            SymbolSelectionItem = new SymbolSelectionItem { ItemType = type, ID = id, DatabaseName = databaseName, MessageName = messageName, SignalName = signalName };
 
             Create(databaseName, messageName, signalName);
         }
@@ -99,6 +100,7 @@ namespace Vector.MOST.FCatExplorer
             Init();
             ObjectType = type;
             ObjectID = id;
+            SymbolSelectionItem = new SymbolSelectionItem { ItemType = type, ID = id, SignalName = signalName };
 
             // The capturing group keeps the separators in the split result, so "MOST 2::Sig" gives
             // three parts with "::" in the middle.

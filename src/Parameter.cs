@@ -327,7 +327,7 @@ namespace Vector.MOST.FCatExplorer
 
                         break;
                     case ParameterType.ParamTypeStreamEnd:
-                        info = "Short stream";
+                        info = "Stream end";
                         break;
                     case ParameterType.ParamTypeBoolField:
                         info = "BoolField";

@@ -76,6 +76,9 @@ namespace Vector.MOST.FCatExplorer.Tests
       var statistic = new MostDropObjectFCatElem(SymbolItemType.StreamStatStruc, 0, "_Statistics::MOST3::Frames");
 
       Assert.Equal(new[] { "Lock", "2", "Frames", "3" }, new[] { drop.Name, drop.Channel, statistic.Name, statistic.Channel });
+
+      drop.SetChannel("3");
+      Assert.Equal("MOST3::Lock", drop.SymbolSelectionItem.SignalName);
     }
 
     [Fact]

@@ -30,6 +30,18 @@ namespace Vector.MOST.FCatExplorer.Tests
 
       Assert.Equal(DialogResult.OK, result);
       Assert.Equal(new[] { "XML::AudioCatalogue", "Amplifier.02.Equalizer.StartResult.2", "Bands[4].Gain", "Bands[4].Gain" }, new[] { database, message, signal, node });
+
+      // An index outside the control's range of 1 to 1000 leaves the control off and the text as it is.
+      bool indexEnabled = true;
+      signal = "Bands[0].Gain";
+      Support.WhenShown<DropWizardDialog>(wizard =>
+      {
+        indexEnabled = Support.Field<NumericUpDown>(wizard, "mIndexNumericUpDown").Enabled;
+        Support.Field<Button>(wizard, "mOkButton").PerformClick();
+      });
+      Assert.Equal(DialogResult.OK, mProvider.ShowDropWizard(2, (int)SymbolItemType.Message, 0, ref database, ref message, ref signal, ref node));
+      Assert.False(indexEnabled);
+      Assert.Equal("Bands[0].Gain", signal);
     }
 
     [Fact]

@@ -74,6 +74,19 @@ namespace Vector.MOST.FCatExplorer.Tests
     }
 
     [Fact]
+    public void AnInitialChannelBeyondTheConfiguredOnesShowsAllChannels()
+    {
+      var item = (MostDropObjectFCatElem)Item("AudioCatalogue", "22: Amplifier", "400: Volume", "C: Status", "Level");
+      item.SetChannel("5");
+      var manager = Support.Field<FCatManager>(mProvider, "mFCatManager");
+      var dialog = new FCatExplorerDialog(manager, EnumSessionClient.DataGraphics, mHost as IHelpHandler, DisplayMode.Messages | DisplayMode.Signals, DialogOptions.None, 2, item);
+
+      dialog.Show();
+      Assert.Equal("MOST all", Control<ComboBox>(dialog, "mComboBoxMessageChannels").Text);
+      dialog.Close();
+    }
+
+    [Fact]
     public void FullMessageListAppliesEveryOperationBelowTheFunction()
     {
       ShowDialog(DisplayMode.Messages, DialogOptions.ApplyAsFullMessageList, Item("AudioCatalogue", "22: Amplifier", "400: Volume"), dialog =>

@@ -68,9 +68,11 @@ namespace Vector.MOST.FCatExplorer.Tests
       var control = (FCatExplorerControl)mProvider.Control;
       var manager = Support.Field<FCatManager>(mProvider, "mFCatManager");
       var second = new FCatExplorerControl(manager, EnumSessionClient.IgMafHl);
+      var signalsOnly = new FCatExplorerControl(manager, EnumSessionClient.IgMafHl, DisplayMode.SystemSignals);
 
       control.AddFCat(Support.Catalogue, "");
       Assert.Equal("AudioCatalogue", Support.Tree(second).Nodes[0].Text);
+      Assert.False(Support.Field<FCatTreeViewControl>(signalsOnly, "mFCatTreeViewControl").UseWaitCursor);
       Assert.Equal(3, Support.Tree(control).Nodes.Count);
 
       Support.Tree(control).SelectedNode = Support.Node(Support.Tree(control), "AudioCatalogue", "22: Amplifier");
@@ -130,10 +132,26 @@ namespace Vector.MOST.FCatExplorer.Tests
       var search = Support.Field<SearchControl>(control, "mSearchControl");
       Func<string> selected = () => tree.SelectedNode == null ? "" : tree.SelectedNode.FullPath;
 
+      // Backwards into the unexpanded Mute, whose nodes must be made on the UI thread.
+      tree.SelectedNode = Support.Node(tree, "AudioCatalogue", "22: Amplifier", "402: Equalizer");
+      treeControl.SearchFilter = new TextFilter("state");
+      Control.CheckForIllegalCrossThreadCalls = true;
+      try
+      {
+        Support.Call(treeControl, "TreeView_KeyDown", tree, new KeyEventArgs(Keys.F3 | Keys.Shift));
+        Support.WaitFor(() => selected().EndsWith("Status" + tree.PathSeparator + "State"));
+      }
+      finally
+      {
+        Control.CheckForIllegalCrossThreadCalls = false;
+      }
+      tree.SelectedNode = null;
+
       search.Text = "level";
       Support.Call(search, "ApplyFilter");
       Support.WaitFor(() => selected().EndsWith("Set" + tree.PathSeparator + "Level"));
 
+      Support.Call(treeControl, "TreeView_KeyDown", tree, new KeyEventArgs(Keys.F3));
       Support.Call(treeControl, "TreeView_KeyDown", tree, new KeyEventArgs(Keys.F3));
       Support.WaitFor(() => selected().EndsWith("Status" + tree.PathSeparator + "Level"));
 
