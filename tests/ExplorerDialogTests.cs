@@ -37,10 +37,10 @@ namespace Vector.MOST.FCatExplorer.Tests
       return Support.Field<T>(dialog, name);
     }
 
-    private FCatExplorerDialog Dialog(DisplayMode mode, DialogOptions options)
+    private FCatExplorerDialog Dialog(DisplayMode mode, DialogOptions options, IMostDropObject initialItem = null)
     {
       var manager = Support.Field<FCatManager>(mProvider, "mFCatManager");
-      return new FCatExplorerDialog(manager, EnumSessionClient.DataGraphics, mHost as IHelpHandler, mode, options, 2);
+      return new FCatExplorerDialog(manager, EnumSessionClient.DataGraphics, mHost as IHelpHandler, mode, options, 2, initialItem);
     }
 
     private static bool CanApply(FCatExplorerDialog dialog, params string[] path)
@@ -78,8 +78,7 @@ namespace Vector.MOST.FCatExplorer.Tests
     {
       var item = (MostDropObjectFCatElem)Item("AudioCatalogue", "22: Amplifier", "400: Volume", "C: Status", "Level");
       item.SetChannel("5");
-      var manager = Support.Field<FCatManager>(mProvider, "mFCatManager");
-      var dialog = new FCatExplorerDialog(manager, EnumSessionClient.DataGraphics, mHost as IHelpHandler, DisplayMode.Messages | DisplayMode.Signals, DialogOptions.None, 2, item);
+      FCatExplorerDialog dialog = Dialog(DisplayMode.Messages | DisplayMode.Signals, DialogOptions.None, item);
 
       dialog.Show();
       Assert.Equal("MOST all", Control<ComboBox>(dialog, "mComboBoxMessageChannels").Text);
