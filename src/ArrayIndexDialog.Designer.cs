@@ -1,9 +1,7 @@
 namespace Vector.MOST.FCatExplorer
 {
-  // Token: 0x02000022 RID: 34
   internal partial class ArrayIndexDialog : global::System.Windows.Forms.Form
   {
-    // Token: 0x060001B5 RID: 437 RVA: 0x00013570 File Offset: 0x00011770
     private void InitializeComponent()
     {
       this.mButtonCancel = new global::System.Windows.Forms.Button();
@@ -60,19 +58,14 @@ namespace Vector.MOST.FCatExplorer
       base.PerformLayout();
     }
 
-    // Token: 0x04000186 RID: 390
     private global::System.ComponentModel.IContainer components = null;
 
-    // Token: 0x04000187 RID: 391
     private global::System.Windows.Forms.Button mButtonCancel;
 
-    // Token: 0x04000188 RID: 392
     private global::System.Windows.Forms.Button mButtonOK;
 
-    // Token: 0x04000189 RID: 393
     private global::System.Windows.Forms.TextBox mTextBoxIndex;
 
-    // Token: 0x0400018A RID: 394
     private global::System.Windows.Forms.Label mLabelArrayName;
   }
 }

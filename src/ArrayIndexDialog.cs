@@ -3,10 +3,8 @@ using System.Windows.Forms;
 
 namespace Vector.MOST.FCatExplorer
 {
-    // Token: 0x02000022 RID: 34
     internal partial class ArrayIndexDialog : Form
     {
-        // Token: 0x0600019F RID: 415 RVA: 0x00012578 File Offset: 0x00010778
         public ArrayIndexDialog(IMostDropObject item)
         {
             // A null item or an item of another type leaves mItem null, and both ArrayName and
@@ -19,8 +17,6 @@ namespace Vector.MOST.FCatExplorer
             mTextBoxIndex.Text = ArrayIndex;
         }
 
-        // Token: 0x17000040 RID: 64
-        // (get) Token: 0x060001A5 RID: 421 RVA: 0x000125D8 File Offset: 0x000107D8
         private string ArrayName
         {
             get
@@ -42,8 +38,6 @@ namespace Vector.MOST.FCatExplorer
             }
         }
 
-        // Token: 0x17000041 RID: 65
-        // (get) Token: 0x060001A6 RID: 422 RVA: 0x00012688 File Offset: 0x00010888
         private string ArrayIndex
         {
             get
@@ -63,7 +57,6 @@ namespace Vector.MOST.FCatExplorer
             }
         }
 
-        // Token: 0x060001A7 RID: 423 RVA: 0x0001273C File Offset: 0x0001093C
         private bool CheckArrayIndex()
         {
             uint num;
@@ -73,7 +66,6 @@ namespace Vector.MOST.FCatExplorer
             return flag;
         }
 
-        // Token: 0x060001A8 RID: 424 RVA: 0x00012778 File Offset: 0x00010978
         private void SetArrayIndex()
         {
             // Text that fails the check leaves the item unchanged.
@@ -87,14 +79,12 @@ namespace Vector.MOST.FCatExplorer
             SetArrayIndex(mItem, arrayIndex);
         }
 
-        // Token: 0x060001A9 RID: 425 RVA: 0x000127D0 File Offset: 0x000109D0
         private void TextBoxIndex_TextChanged(object sender, EventArgs e)
         {
             // OK is enabled only while the text parses as an array index.
             mButtonOK.Enabled = CheckArrayIndex();
         }
 
-        // Token: 0x060001AA RID: 426 RVA: 0x000127F8 File Offset: 0x000109F8
         private void ButtonOK_Click(object sender, EventArgs e)
         {
             // mButtonOK has no DialogResult of its own, so the result is set here after the item
@@ -104,7 +94,6 @@ namespace Vector.MOST.FCatExplorer
             Close();
         }
 
-        // Token: 0x060001AB RID: 427 RVA: 0x00012810 File Offset: 0x00010A10
         public static void SetArrayIndex(MostDropObjectFCatElem item, uint arrayIndex)
         {
             // An index of 0, a null item or an empty Param leaves the item untouched.
@@ -130,7 +119,6 @@ namespace Vector.MOST.FCatExplorer
             item.SymbolSelectionItem.SignalName = text3;
         }
 
-        // Token: 0x060001AC RID: 428 RVA: 0x000128CC File Offset: 0x00010ACC
         public static string GetNameWithoutArrayIndex(string name)
         {
             if (string.IsNullOrEmpty(name))
@@ -157,7 +145,6 @@ namespace Vector.MOST.FCatExplorer
             return string.Join("[", array);
         }
 
-        // Token: 0x060001AD RID: 429 RVA: 0x00012954 File Offset: 0x00010B54
         public static uint GetArrayIndexFromName(string name)
         {
             // The result falls back to 1 for an empty name, for an unclosed '[', and when no
@@ -189,7 +176,6 @@ namespace Vector.MOST.FCatExplorer
             return 1U;
         }
 
-        // Token: 0x060001AE RID: 430 RVA: 0x000129E0 File Offset: 0x00010BE0
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
@@ -199,7 +185,6 @@ namespace Vector.MOST.FCatExplorer
             base.Dispose(disposing);
         }
 
-        // Token: 0x04000185 RID: 389
         private MostDropObjectFCatElem mItem;
     }
 }

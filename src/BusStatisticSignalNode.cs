@@ -5,25 +5,18 @@ using System.Windows.Forms;
 
 namespace Vector.MOST.FCatExplorer
 {
-    // Token: 0x0200002A RID: 42
     internal partial class BusStatisticSignalNode : TreeNode, IDragable
     {
-        // Token: 0x0400019D RID: 413
         private const string cPrefix = "_Statistics::MOST1::";
 
-        // Token: 0x0400019E RID: 414
         private readonly BusStatisticSignalNode.BusStatisticSignalType mType;
 
-        // Token: 0x0400019F RID: 415
         private static readonly int sRootImageIndex = -1;
 
-        // Token: 0x040001A0 RID: 416
         private static readonly int sSignalImageIndex = -1;
 
-        // Token: 0x040001A7 RID: 423
         private SymbolSelectionItem mSymbolSelectionItem;
 
-        // Token: 0x060001DC RID: 476 RVA: 0x00013A62 File Offset: 0x00011C62
         public static BusStatisticSignalNode CreateRoot()
         {
             // This is the only public way in. The root constructor builds all signal children, and
@@ -31,7 +24,6 @@ namespace Vector.MOST.FCatExplorer
             return new BusStatisticSignalNode(BusStatisticSignalNode.BusStatisticSignalType.Root);
         }
 
-        // Token: 0x060001DD RID: 477 RVA: 0x00013A6C File Offset: 0x00011C6C
         private BusStatisticSignalNode(BusStatisticSignalNode.BusStatisticSignalType type)
         {
             // Resource keys are the enum member name plus "Name", "Unit" or "Description".
@@ -72,7 +64,6 @@ namespace Vector.MOST.FCatExplorer
             SelectedImageIndex = sSignalImageIndex;
         }
 
-        // Token: 0x060001DE RID: 478 RVA: 0x00013B94 File Offset: 0x00011D94
         public static bool IsBusStatisticSignal(int objectType, int objectId)
         {
             // Only objectType 6 qualifies. Any other type returns false before the id is checked.
@@ -83,7 +74,6 @@ namespace Vector.MOST.FCatExplorer
             return IsStatisticSignalId(objectId);
         }
 
-        // Token: 0x060001DF RID: 479 RVA: 0x00013C30 File Offset: 0x00011E30
         public static bool IsStatisticSystemVariable(int objectType, int objectId)
         {
             // Only objectType 9 qualifies. This uses the same id set as bus statistic signals.
@@ -126,8 +116,6 @@ namespace Vector.MOST.FCatExplorer
             }
         }
 
-        // Token: 0x170000A1 RID: 161
-        // (get) Token: 0x060001E2 RID: 482 RVA: 0x00013E0E File Offset: 0x0001200E
         public BusStatisticSignalNode.BusStatisticSignalType Type
         {
             get
@@ -148,8 +136,6 @@ namespace Vector.MOST.FCatExplorer
             }
         }
 
-        // Token: 0x170000A2 RID: 162
-        // (get) Token: 0x060001E4 RID: 484 RVA: 0x00013E18 File Offset: 0x00012018
         public string SignalName
         {
             get
@@ -159,7 +145,6 @@ namespace Vector.MOST.FCatExplorer
             }
         }
 
-        // Token: 0x060001E5 RID: 485 RVA: 0x00013E3D File Offset: 0x0001203D
         public int Compare(BusStatisticSignalNode other)
         {
             // A node without a parent sorts before any other node. Otherwise the display texts are
@@ -171,7 +156,6 @@ namespace Vector.MOST.FCatExplorer
             return Text.CompareTo(other.Text);
         }
 
-        // Token: 0x060001EC RID: 492 RVA: 0x00013E78 File Offset: 0x00012078
         static BusStatisticSignalNode()
         {
             // The -1 field initializers run before this body. Each icon is registered once per
@@ -180,46 +164,26 @@ namespace Vector.MOST.FCatExplorer
             BusStatisticSignalNode.sSignalImageIndex = IconService.Singleton.AddIcon(BusStatisticSignalNode.SystemVariableImg);
         }
 
-        // Token: 0x020000B8 RID: 184
         public enum BusStatisticSignalType
         {
-            // Token: 0x0400042E RID: 1070
             Frames,
-            // Token: 0x0400042F RID: 1071
             FramesTotal,
-            // Token: 0x04000430 RID: 1072
             LightLock,
-            // Token: 0x04000431 RID: 1073
             LightLockTotal,
-            // Token: 0x04000432 RID: 1074
             Packets,
-            // Token: 0x04000433 RID: 1075
             PacketsTotal,
-            // Token: 0x04000434 RID: 1076
             CodingErrors,
-            // Token: 0x04000435 RID: 1077
             CodingErrorsTotal,
-            // Token: 0x04000436 RID: 1078
             Frequency,
-            // Token: 0x04000437 RID: 1079
             State,
-            // Token: 0x04000438 RID: 1080
             AMSMessages,
-            // Token: 0x04000439 RID: 1081
             AMSMessagesTotal,
-            // Token: 0x0400043A RID: 1082
             AMSTelegrams,
-            // Token: 0x0400043B RID: 1083
             AMSDuration,
-            // Token: 0x0400043C RID: 1084
             AMSRxError,
-            // Token: 0x0400043D RID: 1085
             AMSTxError,
-            // Token: 0x0400043E RID: 1086
             EthernetPackets,
-            // Token: 0x0400043F RID: 1087
             EthernetPacketsTotal,
-            // Token: 0x04000440 RID: 1088
             Root
         }
     }
