@@ -9,7 +9,7 @@ namespace Vector.MOST.FCatExplorer
         {
             // A null item or an item of another type leaves mItem null, and both ArrayName and
             // ArrayIndex then return an empty string.
-            mItem = (item as MostDropObjectFCatElem);
+            mItem = item as MostDropObjectFCatElem;
             InitializeComponent();
             // This must follow InitializeComponent, which creates the controls and wires
             // TextChanged. A change to Text here updates the OK button's enabled state.
@@ -28,13 +28,13 @@ namespace Vector.MOST.FCatExplorer
                 // Only the first '[' and the first ']' count, and '[' must come first. For
                 // "Volume[3]" the label reads "Volume [ ]:". For "a]b[c]" the ']' comes before the
                 // '[', so the result is empty.
-                int num = mItem.Param.IndexOf('[');
-                int num2 = mItem.Param.IndexOf(']');
-                if (num < 0 || num2 < 0 || num >= num2)
+                int openingBracketIndex = mItem.Param.IndexOf('[');
+                int closingBracketIndex = mItem.Param.IndexOf(']');
+                if (openingBracketIndex < 0 || closingBracketIndex < 0 || openingBracketIndex >= closingBracketIndex)
                 {
                     return string.Empty;
                 }
-                return mItem.Param.Substring(0, num) + " [ ]:";
+                return mItem.Param.Substring(0, openingBracketIndex) + " [ ]:";
             }
         }
 
@@ -46,24 +46,23 @@ namespace Vector.MOST.FCatExplorer
                 {
                     return string.Empty;
                 }
-                int num = mItem.Param.IndexOf('[');
-                int num2 = mItem.Param.IndexOf(']');
-                if (num < 0 || num2 < 0 || num >= num2)
+                int openingBracketIndex = mItem.Param.IndexOf('[');
+                int closingBracketIndex = mItem.Param.IndexOf(']');
+                if (openingBracketIndex < 0 || closingBracketIndex < 0 || openingBracketIndex >= closingBracketIndex)
                 {
                     return string.Empty;
                 }
                 // For "Volume[3]" the brackets are at 6 and 8, so Substring(7, 1) gives "3".
-                return mItem.Param.Substring(num + 1, num2 - num - 1);
+                return mItem.Param.Substring(openingBracketIndex + 1, closingBracketIndex - openingBracketIndex - 1);
             }
         }
 
         private bool CheckArrayIndex()
         {
-            uint num;
+            uint arrayIndex;
             // Only the success flag is used. The parsed value is discarded here and parsed again
             // by SetArrayIndex.
-            bool flag = Utils.TryParseArrayIndex(mTextBoxIndex.Text, out num);
-            return flag;
+            return Utils.TryParseArrayIndex(mTextBoxIndex.Text, out arrayIndex);
         }
 
         private void SetArrayIndex()
@@ -101,22 +100,20 @@ namespace Vector.MOST.FCatExplorer
             {
                 return;
             }
-            int num = item.Param.IndexOf('[');
-            int num2 = item.Param.IndexOf(']');
-            if (num < 0 || num2 < 0 || num >= num2)
+            int openingBracketIndex = item.Param.IndexOf('[');
+            int closingBracketIndex = item.Param.IndexOf(']');
+            if (openingBracketIndex < 0 || closingBracketIndex < 0 || openingBracketIndex >= closingBracketIndex)
             {
                 return;
             }
             // Only the first bracket pair is replaced. "Volume[3]" with 12 gives "Volume[" + "12"
             // + "]". "a[1].b[2]" with 5 gives "a[5].b[2]".
-            string text = item.Param.Substring(0, num + 1);
-            string text2 = item.Param.Substring(num2);
-            string text3 = text + arrayIndex + text2;
+            string param = item.Param.Substring(0, openingBracketIndex + 1) + arrayIndex + item.Param.Substring(closingBracketIndex);
             // Param, Name and the signal name of the selection item are set to the same string so
             // they stay in step.
-            item.Param = text3;
-            item.Name = text3;
-            item.SymbolSelectionItem.SignalName = text3;
+            item.Param = param;
+            item.Name = param;
+            item.SymbolSelectionItem.SignalName = param;
         }
 
         public static string GetNameWithoutArrayIndex(string name)
@@ -127,22 +124,22 @@ namespace Vector.MOST.FCatExplorer
             }
             // Each bracket's contents are emptied. "a[1].b[2]" splits into "a", "1].b" and "2]",
             // and rejoins as "a[].b[]".
-            string[] array = name.Split(new char[]
+            string[] parts = name.Split(new char[]
             {
                     '['
             });
-            for (int i = 1; i < array.Length; i++)
+            for (int i = 1; i < parts.Length; i++)
             {
-                int num = array[i].IndexOf(']');
-                if (num < 0)
+                int closingBracketIndex = parts[i].IndexOf(']');
+                if (closingBracketIndex < 0)
                 {
                     // If any '[' has no ']' before the next '[' or the end, the name is returned
                     // unchanged.
                     return name;
                 }
-                array[i] = array[i].Substring(num);
+                parts[i] = parts[i].Substring(closingBracketIndex);
             }
-            return string.Join("[", array);
+            return string.Join("[", parts);
         }
 
         public static uint GetArrayIndexFromName(string name)
@@ -153,22 +150,21 @@ namespace Vector.MOST.FCatExplorer
             {
                 return 1U;
             }
-            string[] array = name.Split(new char[]
+            string[] parts = name.Split(new char[]
             {
                     '['
             });
-            for (int i = 1; i < array.Length; i++)
+            for (int i = 1; i < parts.Length; i++)
             {
-                int num = array[i].IndexOf(']');
-                if (num < 0)
+                int closingBracketIndex = parts[i].IndexOf(']');
+                if (closingBracketIndex < 0)
                 {
                     return 1U;
                 }
                 // The first bracket that parses wins. For "a[x].b[4]" the result is 4, provided
                 // "x" fails to parse.
-                string text = array[i].Substring(0, num);
                 uint result = 1U;
-                if (Utils.TryParseArrayIndex(text, out result))
+                if (Utils.TryParseArrayIndex(parts[i].Substring(0, closingBracketIndex), out result))
                 {
                     return result;
                 }
