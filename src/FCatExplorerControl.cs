@@ -537,9 +537,9 @@ namespace Vector.MOST.FCatExplorer
             if (dropObject == null)
                 return result;
 
-            var fCatExplorerControl = new DropWizardDialog(dropObject, noOfChannels);
+            var dropWizardDialog = new DropWizardDialog(dropObject, noOfChannels);
 
-            result = fCatExplorerControl.ShowDialog();
+            result = dropWizardDialog.ShowDialog();
             // The ref argument is overwritten only when the dialog closes with OK. On any other
             // result the caller's value is kept.
             if (result != DialogResult.OK)
@@ -576,9 +576,9 @@ namespace Vector.MOST.FCatExplorer
         {
             var dropObject = CreateDropObject(objectType, objectId, databaseName, messageName, signalName);
 
-            var fCatExplorerControl = new DropWizardDialog(dropObject, noOfChannels);
+            var dropWizardDialog = new DropWizardDialog(dropObject, noOfChannels);
 
-            var result = fCatExplorerControl.ShowDialog();
+            var result = dropWizardDialog.ShowDialog();
             if (result != DialogResult.OK)
                 return result;
 
@@ -757,7 +757,7 @@ namespace Vector.MOST.FCatExplorer
             {
                 mnuItem.Checked = ShowToolTips;
                 mnuItem.CheckOnClick = true;
-                mnuItem.CheckStateChanged += OnShowTooltipps;
+                mnuItem.CheckStateChanged += OnShowToolTips;
             }
         }
 
@@ -772,7 +772,7 @@ namespace Vector.MOST.FCatExplorer
             }
         }
 
-        private void OnShowTooltipps(object sender, EventArgs e)
+        private void OnShowToolTips(object sender, EventArgs e)
         {
             var item = sender as ToolStripMenuItem;
             if (item != null)

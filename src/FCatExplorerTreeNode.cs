@@ -27,7 +27,7 @@ namespace Vector.MOST.FCatExplorer
 
         #region private data
         /// <summary>
-        /// indicates the FCtas explorer instance, which was used to create a specific node
+        /// indicates the FCat explorer instance, which was used to create a specific node
         /// </summary>
         protected readonly EnumSessionClient SessionClient;
         #endregion
@@ -915,22 +915,22 @@ namespace Vector.MOST.FCatExplorer
                 var funcNode = subNodeList.Current as IFCatNode;
                 if (funcNode != null)
                 {
-                    Instance funcNodes = new Instance(funcNode, DisplayMode, this.SessionClient);
-                    funcNodes.InsertionIndex = subNodeIndex++;
-                    funcNodes.CreateSubNodes(createAll);
+                    Instance instance = new Instance(funcNode, DisplayMode, this.SessionClient);
+                    instance.InsertionIndex = subNodeIndex++;
+                    instance.CreateSubNodes(createAll);
                     if (!this.ShowInstances)
                     {
                         // add to hidden list
-                        HiddenInstances.Add(funcNodes);
+                        HiddenInstances.Add(instance);
 
                         // Move subnodes to parent if it is the first instance name. Leave node
                         // empty for other instances
-                        if (funcNodes.FBlockName == NodeName && firstInstanceID == funcNode.NodeId)
+                        if (instance.FBlockName == NodeName && firstInstanceID == funcNode.NodeId)
                         {
-                            firstFunctionInstanceIndex = funcNodes.InsertionIndex;
-                            var funcNodesCopied = new Function[funcNodes.Nodes.Count];
-                            funcNodes.Nodes.CopyTo(funcNodesCopied, 0);
-                            funcNodes.Nodes.Clear();
+                            firstFunctionInstanceIndex = instance.InsertionIndex;
+                            var funcNodesCopied = new Function[instance.Nodes.Count];
+                            instance.Nodes.CopyTo(funcNodesCopied, 0);
+                            instance.Nodes.Clear();
                             Nodes.AddRange(funcNodesCopied);
                         }
                     }
@@ -938,14 +938,14 @@ namespace Vector.MOST.FCatExplorer
                     {
                         if (firstFunctionInstanceIndex == -1)
                         {
-                            if (funcNodes.FBlockName == NodeName)
+                            if (instance.FBlockName == NodeName)
                             {
-                                firstFunctionInstanceIndex = funcNodes.InsertionIndex;
+                                firstFunctionInstanceIndex = instance.InsertionIndex;
                             }
                         }
 
-                        Nodes.Add(funcNodes);
-                        funcNodes.BuildToolTipText();
+                        Nodes.Add(instance);
+                        instance.BuildToolTipText();
                     }
                 }
             }

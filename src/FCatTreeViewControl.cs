@@ -824,10 +824,10 @@ namespace Vector.MOST.FCatExplorer
         IMostDropObject GetDropObjectNew(TreeNode treeNode)
         {
             IDragable iDragable = treeNode as IDragable;
-            SymbolSelectionItem symBolSelectionItem = ((iDragable != null) && (iDragable.SymbolSelectionItem != null))
+            SymbolSelectionItem symbolSelectionItem = ((iDragable != null) && (iDragable.SymbolSelectionItem != null))
                 ? iDragable.SymbolSelectionItem: null;
-            MostDropObjectFCatElem mostDropObject = (symBolSelectionItem !=null )
-                ? new MostDropObjectFCatElem(symBolSelectionItem): null;
+            MostDropObjectFCatElem mostDropObject = (symbolSelectionItem !=null )
+                ? new MostDropObjectFCatElem(symbolSelectionItem): null;
 
             if ((mostDropObject != null) && (treeNode is Instance))
             {
@@ -846,22 +846,22 @@ namespace Vector.MOST.FCatExplorer
 
         public IList<IMostDropObject> GetMessages(IMostDropObject dropObject)
         {
-            IList<IMostDropObject> MSGObject = new List<IMostDropObject>();
+            IList<IMostDropObject> messageObjects = new List<IMostDropObject>();
             // Only message drop objects have sub messages; other types give an empty list.
-            if (dropObject.ObjectType != SymbolItemType.Message) return MSGObject;
+            if (dropObject.ObjectType != SymbolItemType.Message) return messageObjects;
             TreeNode treeNode = FindNodeByDropObject(mTreeView.Nodes, dropObject);
             FCatNode node = treeNode as FCatNode;
-            if (node == null) return MSGObject;
+            if (node == null) return messageObjects;
             IList<SymbolSelectionItem> messages = node.GetMessages(false);
             foreach (var message in messages)
             {
                 MostDropObjectFCatElem msgObject = (message != null) ? new MostDropObjectFCatElem(message) : null;
                 if (msgObject != null)
                 {
-                    MSGObject.Add(msgObject);
+                    messageObjects.Add(msgObject);
                 }                
             }
-            return MSGObject;
+            return messageObjects;
         }
 
         private TreeNode FindNodeByDropObject(TreeNodeCollection treeNodes, IMostDropObject toFind)
@@ -1136,14 +1136,14 @@ namespace Vector.MOST.FCatExplorer
             {
                 // Find matches the node Key (Name), not Text, and only among direct children; the
                 // first hit is taken when several siblings share a key.
-                TreeNode[] myfoundNodes = nodes.Find(texts[i], false);
+                TreeNode[] matchingNodes = nodes.Find(texts[i], false);
                 // Stops at the first unmatched level and returns the deepest node found so far, so
                 // a partly vanished path still selects its nearest surviving ancestor.
-                if (myfoundNodes.Length <= 0)
+                if (matchingNodes.Length <= 0)
                 {
                     break;
                 }
-                foundNode = myfoundNodes[0];
+                foundNode = matchingNodes[0];
                 nodes = foundNode.Nodes;
             }
             return foundNode;
@@ -1185,10 +1185,10 @@ namespace Vector.MOST.FCatExplorer
         {
             Rectangle result = node.Bounds;
 
-            FCatNode autoNode = node as FCatNode;
-            if (autoNode != null)
+            FCatNode fCatNode = node as FCatNode;
+            if (fCatNode != null)
             {
-                result.Width = TextRenderer.MeasureText(autoNode.DisplayText, mTreeView.Font, node.Bounds.Size, TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine).Width;
+                result.Width = TextRenderer.MeasureText(fCatNode.DisplayText, mTreeView.Font, node.Bounds.Size, TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine).Width;
             }
 
             return result;

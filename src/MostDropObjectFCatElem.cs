@@ -462,8 +462,8 @@ namespace Vector.MOST.FCatExplorer
         {
             get
             {
-                uint inst;
-                return (Utils.TryParseChannel(Channel, out inst) && inst < cChannelWildcard) ? inst : cChannelWildcard;
+                uint chan;
+                return (Utils.TryParseChannel(Channel, out chan) && chan < cChannelWildcard) ? chan : cChannelWildcard;
             }
         }
         public bool IsInstanceUsed { get; set; }

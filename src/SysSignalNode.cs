@@ -58,7 +58,7 @@ namespace Vector.MOST.FCatExplorer
     /// Both indices stay -1 until the static constructor registers the icons.
     /// </summary>
     private static readonly int sRootImageIndex = -1;
-    private static readonly int sIgnalImageIndex = -1;
+    private static readonly int sSignalImageIndex = -1;
 
     private SymbolSelectionItem mSymbolSelectionItem;
 
@@ -141,7 +141,7 @@ namespace Vector.MOST.FCatExplorer
     static SysSignalNode()
     {
       sRootImageIndex = IconService.Singleton.AddIcon(SysSignalsRootImg);
-      sIgnalImageIndex = IconService.Singleton.AddIcon(SysSignalImg);
+      sSignalImageIndex = IconService.Singleton.AddIcon(SysSignalImg);
     }
 
     /// <summary>
@@ -156,8 +156,8 @@ namespace Vector.MOST.FCatExplorer
       Text = ResourceManager.GetString(Type.ToString() + "Name");
       ToolTipText = ResourceManager.GetString(Type.ToString() + "Description");
 
-      ImageIndex = sIgnalImageIndex;
-      SelectedImageIndex = sIgnalImageIndex;
+      ImageIndex = sSignalImageIndex;
+      SelectedImageIndex = sSignalImageIndex;
     }
 
     /// <summary>
