@@ -66,8 +66,9 @@ namespace Vector.MOST.FCatExplorer
 
         public static bool IsBusStatisticSignal(int objectType, int objectId)
         {
-            // Only objectType 6 qualifies. Any other type returns false before the id is checked.
-            if (objectType != 6)
+            // Only bus statistic signals qualify. Any other type returns false before the id is
+            // checked.
+            if (objectType != (int)SymbolItemType.BusStatisticSignal)
             {
                 return false;
             }
@@ -76,8 +77,9 @@ namespace Vector.MOST.FCatExplorer
 
         public static bool IsStatisticSystemVariable(int objectType, int objectId)
         {
-            // Only objectType 9 qualifies. This uses the same id set as bus statistic signals.
-            if (objectType != 9)
+            // Only statistic system variables qualify. This uses the same id set as bus statistic
+            // signals.
+            if (objectType != (int)SymbolItemType.STAT_SYSVAR)
             {
                 return false;
             }

@@ -261,9 +261,9 @@ namespace Vector.MOST.FCatExplorer
                 FindNextNode(SearchFilter);
             }
 
-            // Key value 106 is the numeric keypad "*"; it is consumed so the tree view does not
-            // run its own expand-all as well.
-            if (e.KeyValue == 106) // "*": Expand all
+            // The numeric keypad "*" is consumed so the tree view does not run its own expand-all
+            // as well.
+            if (e.KeyCode == Keys.Multiply) // "*": Expand all
             {
                 if (mTreeView.SelectedNode != null)
                 {
